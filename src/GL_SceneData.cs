@@ -62,6 +62,23 @@ public class GL_SceneData : Singleton<GL_SceneData>
 
     public void ClearPropsAndBarrier()
     {
+        foreach (var list in _scenePropsDic.Values)
+        {
+            foreach (var props in list)
+            {
+                props.Resource_Destory();
+            }
+        }
+        _scenePropsDic.Clear();
+
+        foreach (var list in _sceneBarrierDic.Values)
+        {
+            foreach (var barrier in list)
+            {
+                barrier.Resource_Destory();
+            }
+        }
+        _sceneBarrierDic.Clear();
     }
 
     /// <summary>

@@ -1,0 +1,4 @@
+public class GL_Scene_Barrier : GL_ObjectBase
+{
+    public EBarrierType _barrierType;
+}

@@ -1,0 +1,4 @@
+public class GL_Scene_Props : GL_ObjectBase
+{
+    public EPropsType _propsType;
+}
