@@ -27,11 +27,22 @@ public static class Host
                 Print(go, "");
             }
         }
-        SInputInfo inputs = Mono_Singleton<GL_Game>._instance.GetComponent<GL_Input>()._inputInfo;
-        for (EDirection dir; (dir = inputs.GetInput()) != EDirection.None; inputs.RemoveInput())
+        foreach (var dir in Queued())
         {
             Console.WriteLine("input: " + dir);
         }
+    }
+
+    /// <summary>Takes the steering inputs queued in GL_Input, oldest first.</summary>
+    public static List<EDirection> Queued()
+    {
+        SInputInfo inputs = Mono_Singleton<GL_Game>._instance.GetComponent<GL_Input>()._inputInfo;
+        List<EDirection> list = new List<EDirection>();
+        for (EDirection dir; (dir = inputs.GetInput()) != EDirection.None; inputs.RemoveInput())
+        {
+            list.Add(dir);
+        }
+        return list;
     }
 
     public static void Build()
