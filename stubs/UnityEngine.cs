@@ -7,6 +7,7 @@ using System.IO;
 
 namespace UnityEngine
 {
+#pragma warning disable CS0660, CS0661 // Equals stays reference equality
     public class Object
     {
         internal bool _destroyed;
@@ -15,15 +16,9 @@ namespace UnityEngine
         public static bool operator ==(Object x, Object y) => (x is null || x._destroyed) ? (y is null || y._destroyed) : ReferenceEquals(x, y);
         public static bool operator !=(Object x, Object y) => !(x == y);
         public static implicit operator bool(Object obj) => obj != null;
-        public override bool Equals(object other) => other is Object o && this == o;
-        public override int GetHashCode() => base.GetHashCode();
 
         public static void Destroy(Object obj)
         {
-            if (obj is Component c)
-            {
-                obj = c.gameObject;
-            }
             if (obj is GameObject go && !go._destroyed)
             {
                 go._destroyed = true;
