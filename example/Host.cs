@@ -1,7 +1,7 @@
 // The example host: does the engine's part for the game's scripts. It builds the scene's objects,
 // calls each component's Start once and Update each frame by name, and turns each line of standard
-// input into one frame's touch: "tap X" (a press at x), "swipe DX" (a moving touch, Mouse X = DX),
-// or an empty line (no touch). When input ends it prints the scene's objects and the queued inputs.
+// input into one frame's touch: "tap X" (a press at x), "click X" (a mouse press at x, no touch),
+// "swipe DX" (a moving touch, Mouse X = DX) or an empty line (no touch). When input ends it prints the scene's objects and the queued inputs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -65,12 +65,13 @@ public static class Host
     public static void Frame(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        bool isTap = words.Length > 0 && words[0] == "tap";
+        bool isClick = words.Length > 0 && words[0] == "click";
+        bool isTap = isClick || words.Length > 0 && words[0] == "tap";
         float value = words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 0;
         Input._mouseButtonDown = isTap;
         Input.mousePosition = new Vector3(isTap ? value : 0, 0, 0);
         Input._mouseX = isTap ? 0 : value;
-        Input._touches = words.Length == 0 ? new Touch[0] : new[] { new Touch { phase = isTap ? TouchPhase.Began : TouchPhase.Moved } };
+        Input._touches = words.Length == 0 || isClick ? new Touch[0] : new[] { new Touch { phase = isTap ? TouchPhase.Began : TouchPhase.Moved } };
 
         foreach (var c in Components())
         {

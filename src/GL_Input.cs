@@ -19,7 +19,7 @@ public class GL_Input : MonoBehaviour
             if (Input.GetMouseButtonDown(0))
             {
                 // 根据点击位置在屏幕左半边还是右半边判断输入方向
-                if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+                if (!EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
                 {
 
                     float up = Input.mousePosition.x;

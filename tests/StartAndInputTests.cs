@@ -26,9 +26,10 @@ public class StartAndInputTests : GameTest
         Host.Frame("tap 100");
         Host.Frame("tap 1000");
         Host.Frame("tap 540");
+        Host.Frame("click 100");
         EventSystem.current._pointerOver = new GameObject("Button");
         Host.Frame("tap 100");
-        Assert.Equal(new[] { EDirection.Left, EDirection.Right, EDirection.Right }, Host.Queued());
+        Assert.Equal(new[] { EDirection.Left, EDirection.Right, EDirection.Right, EDirection.Left }, Host.Queued());
     }
 
     [Fact]
