@@ -1,7 +1,8 @@
 // The example host: does the engine's part for the game's scripts. It builds the scene's objects,
 // calls each component's Start once and Update each frame by name, and turns each line of standard
 // input into one frame's touch: "tap X" (a press at x), "click X" (a mouse press at x, no touch),
-// "swipe DX" (a moving touch, Mouse X = DX) or an empty line (no touch). When input ends it prints the scene's objects and the queued inputs.
+// "swipe DX" (a moving touch, Mouse X = DX) or an empty line (no touch). When input ends it prints
+// the scene's objects and the queued inputs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
