@@ -4,14 +4,14 @@ using UnityEngine.UI;
 public class Dz_SlideAnim : MonoBehaviour
 {
 
-    bool bo;
+    bool _isFlipped;
 
     /// <summary>
     /// The argument is ignored; each call toggles the flip from its current state.
     /// </summary>
     public void FlipX(int b)
     {
-        bo = !bo;
-        this.GetComponent<SpriteRenderer>().flipX = bo;
+        _isFlipped = !_isFlipped;
+        this.GetComponent<SpriteRenderer>().flipX = _isFlipped;
     }
 }
