@@ -22,10 +22,10 @@ public class GL_Input : MonoBehaviour
                 if (!EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
                 {
 
-                    float up = Input.mousePosition.x;
+                    float x = Input.mousePosition.x;
                     // A tap exactly on the midpoint or to its right counts as Right. The midpoint
                     // uses integer division, so a width of 1081 splits at 540.
-                    EDirection dir = Screen.width / 2 > up ? EDirection.Left : EDirection.Right;
+                    EDirection dir = Screen.width / 2 > x ? EDirection.Left : EDirection.Right;
                     _inputInfo.AddInput(dir);
                 }
             }
@@ -34,13 +34,13 @@ public class GL_Input : MonoBehaviour
         {
             if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved && UIUtils.GetPointerOverGameObject() == null)
             {
-                float f = Input.GetAxis("Mouse X");
+                float deltaX = Input.GetAxis("Mouse X");
                 // Only one swipe is taken per touch. _onceInput is cleared only once every finger
                 // has lifted, and a move of 0.15 or less on the axis is ignored.
-                if (Mathf.Abs(f) > 0.15F && !_onceInput)
+                if (Mathf.Abs(deltaX) > 0.15F && !_onceInput)
                 {
                     _onceInput = true;
-                    EDirection dir = f < 0 ? EDirection.Left : EDirection.Right;
+                    EDirection dir = deltaX < 0 ? EDirection.Left : EDirection.Right;
                     _inputInfo.AddInput(dir);
                 }
             }
