@@ -16,8 +16,7 @@ public class Dz_Data_Props : Mono_Singleton<Dz_Data_Props>
     {
         for (int i = 0; i < list.Count; i++)
         {
-            EPropsType propsType = list[i].type;
-            if (propsType == type)
+            if (list[i].type == type)
             {
                 return list[i];
             }
