@@ -254,7 +254,7 @@ public class GL_SceneData : Singleton<GL_SceneData>
     {
         GL_Scene_Row row = null;
         // Rows map to areas of 100, so row 250 is in area 2.
-        int area = (int)(rowNum / 100);
+        int area = rowNum / 100;
        
         if (_sceneModuleDic.ContainsKey(area))
         {
