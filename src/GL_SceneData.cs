@@ -19,9 +19,9 @@ public class GL_SceneData : Singleton<GL_SceneData>
     List<GL_Scene_Row> _curActivateRow = new List<GL_Scene_Row>();
 
     //提示
-    public List<GL_ObjectBase> _tipsDic = new List<GL_ObjectBase>();
+    public List<GL_ObjectBase> _tipsList = new List<GL_ObjectBase>();
 
-    public List<Dz_RankTip> _rankTipsDic = new List<Dz_RankTip>();
+    public List<Dz_RankTip> _rankTipsList = new List<Dz_RankTip>();
 
 
     public void Init()
@@ -45,17 +45,17 @@ public class GL_SceneData : Singleton<GL_SceneData>
                 item.ClearData();
             }
         }
-        foreach (var tips in _tipsDic)
+        foreach (var tips in _tipsList)
         {
             tips.Resource_Destory();
         }
-        _tipsDic.Clear();
+        _tipsList.Clear();
 
-        foreach (var tips in _rankTipsDic)
+        foreach (var tips in _rankTipsList)
         {
             tips.Resource_Destory();
         }
-        _rankTipsDic.Clear();
+        _rankTipsList.Clear();
         _sceneModuleDic.Clear();
         ClearPropsAndBarrier();
     }

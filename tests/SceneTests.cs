@@ -109,16 +109,16 @@ public class SceneTests : GameTest
         Mono_Singleton<GL_Scene_Refresh>._instance.StepRefreshProps(module._rowInfos[1]._stepInfos[1], EPropsType.Gem);
         Scene.AddProps(new GameObject("Loose").AddComponent<GL_Scene_Props>());
         Scene.AddBarrier(new GameObject("Loose").AddComponent<GL_Scene_Barrier>());
-        Scene._tipsDic.Add(new GameObject("Tip").AddComponent<Dz_RowNumTip>());
-        Scene._rankTipsDic.Add(new GameObject("Rank").AddComponent<Dz_RankTip>());
+        Scene._tipsList.Add(new GameObject("Tip").AddComponent<Dz_RowNumTip>());
+        Scene._rankTipsList.Add(new GameObject("Rank").AddComponent<Dz_RankTip>());
 
         Scene.ClearData();
         Assert.DoesNotContain(GameObject._scene, go => go.GetComponent<GL_ObjectBase>() != null);
         Assert.Empty(Scene._sceneModuleDic);
         Assert.Empty(Scene._scenePropsDic);
         Assert.Empty(Scene._sceneBarrierDic);
-        Assert.Empty(Scene._tipsDic);
-        Assert.Empty(Scene._rankTipsDic);
+        Assert.Empty(Scene._tipsList);
+        Assert.Empty(Scene._rankTipsList);
     }
 
     [Fact]
