@@ -38,11 +38,11 @@ public class GL_SceneData : Singleton<GL_SceneData>
     public void ClearData()
     {
      
-        foreach (var item_1 in _sceneModuleDic.Values)
+        foreach (var modules in _sceneModuleDic.Values)
         {
-            foreach (var item in item_1)
+            foreach (var module in modules)
             {
-                item.ClearData();
+                module.ClearData();
             }
         }
         foreach (var tips in _tipsList)
@@ -109,15 +109,15 @@ public class GL_SceneData : Singleton<GL_SceneData>
 
     public void RefreshGoldModule()
     {
-        foreach (var item in _sceneModuleDic.Keys)
+        foreach (var area in _sceneModuleDic.Keys)
         {
             // Stops at the first key above 3 in enumeration order, so keys visited after it are
             // skipped even if they are smaller.
-            if (item > 3)
+            if (area > 3)
                 break;
-            foreach (var item2 in _sceneModuleDic[item])
+            foreach (var module in _sceneModuleDic[area])
             {
-                foreach (var row_info in item2._rowInfos)
+                foreach (var row_info in module._rowInfos)
                 {
                     // Each row loses its barrier and is refilled from the gold-mode data, and
                     // every step's props are reset and refilled as Gem.
