@@ -142,24 +142,24 @@ public class GL_BoxSystem : Mono_Singleton<GL_BoxSystem>
     {
         foreach (var item in DataModule.DataModuleManager._instance.TableBoxData_Dictionary.Values)
         {
-            STableBoxSimpleData goldData = new STableBoxSimpleData();
-            goldData._openTime = item.OpenTime;
+            STableBoxSimpleData boxData = new STableBoxSimpleData();
+            boxData._openTime = item.OpenTime;
             string[] strArr1 = item.Rewards.Split(';');
-            foreach (var item2 in strArr1)
+            foreach (var reward in strArr1)
             {
                 // Each reward is "type,value,weight" and entries are separated by ';'. Empty
                 // entries, such as after a trailing ';', are skipped. For example,
                 // "1,5,10;2,3,90;" gives weights 10 and 90.
-                if(string.Empty == item2)
+                if(string.Empty == reward)
                 {
                     continue;
                 }
-                string[] strArr2 = item2.Split(',');
-                goldData._randomResultTypeList.Add(int.Parse(strArr2[0]));
-                goldData._randomResultValueList.Add(int.Parse(strArr2[1]));
-                goldData._randomWeightList.Add(int.Parse(strArr2[2]));
+                string[] strArr2 = reward.Split(',');
+                boxData._randomResultTypeList.Add(int.Parse(strArr2[0]));
+                boxData._randomResultValueList.Add(int.Parse(strArr2[1]));
+                boxData._randomWeightList.Add(int.Parse(strArr2[2]));
             }
-            _boxDataList.Add(goldData);
+            _boxDataList.Add(boxData);
             if (_boxDataList.Count == 3)
             {
                 break;
