@@ -221,11 +221,11 @@ public class GL_BoxSystem : Mono_Singleton<GL_BoxSystem>
     /// <summary>
     /// 游戏结算时才应该调用
     /// </summary>
-    public void GameSettlement(int _boxWoodenNum, int _boxSilverNum, int _boxGoldNum, ERewardSource source = ERewardSource.GameSettlement)
+    public void GameSettlement(int boxWoodenNum, int boxSilverNum, int boxGoldNum, ERewardSource source = ERewardSource.GameSettlement)
     {
         GL_Box box = null;
         {
-            for (var i = 0; i < _boxGoldNum; ++i)
+            for (var i = 0; i < boxGoldNum; ++i)
             {
                 box = CreateBoxData(EItemQuality.Gold, source);
                 if (null == box)
@@ -234,7 +234,7 @@ public class GL_BoxSystem : Mono_Singleton<GL_BoxSystem>
                 ChangeBoxData(box);
             }
 
-            for (var i = 0; i < _boxSilverNum; ++i)
+            for (var i = 0; i < boxSilverNum; ++i)
             {
                 box = CreateBoxData(EItemQuality.Silver, source);
                 if (null == box)
@@ -243,7 +243,7 @@ public class GL_BoxSystem : Mono_Singleton<GL_BoxSystem>
                 ChangeBoxData(box);
             }
 
-            for (var i = 0; i < _boxWoodenNum; ++i)
+            for (var i = 0; i < boxWoodenNum; ++i)
             {
                 box = CreateBoxData(EItemQuality.Wooden, source);
                 if (null == box)
